@@ -1,0 +1,91 @@
+using System;
+using System.IO;
+using System.Net;
+
+namespace SMS_ExcelAddIn
+{
+    class LoginClass
+    {
+        public Boolean validateLogin(string Username, string Password)
+        {  
+          String userId = CkeckUser(Username, Password);
+          if(userId != null){
+              UserClass user = new UserClass();
+              user.setUserId(userId);
+              user.setUserName(Username);
+              user.setUserPassword(Password);
+              user.setUserLogin(true);
+            return true;
+          }
+          else
+          {
+              UserClass user = new UserClass();
+              user.Logout();
+              return false;
+           }
+        }
+      
+        private string CkeckUser(string Username, string Password)
+        {
+            try
+            {
+                UserClass usr = new UserClass();
+
+                string reqUriRT = "http://api.msg-provider.example/chkrt.php?usr=" + Uri.EscapeDataString(Username ?? "") + "&pwd=" + Uri.EscapeDataString(Password ?? "");
+                HttpWebRequest hwr = (HttpWebRequest)WebRequest.Create(reqUriRT);
+                ProxySetClass proxySet = new ProxySetClass();
+                if (proxySet.checkProxy())
+                {
+                    hwr.Proxy = proxySet.getProxy();
+                }
+                hwr.Timeout = 5000; //msec
+                HttpWebResponse hwr2 = (HttpWebResponse)hwr.GetResponse();
+                Stream stream = hwr2.GetResponseStream();
+                StreamReader sr = new StreamReader(stream);
+                string strResult = sr.ReadToEnd();
+                sr.Close();
+                stream.Close();
+                hwr2.Close();
+
+                if (strResult.Substring(0, 1) != "r")
+                {
+                    string usrId = strResult.Substring(strResult.IndexOf(':') + 2);
+                    usrId = usrId.Remove(usrId.Length - 2);
+
+                    try
+                    {
+                      string reqUri = "http://api.msg-provider.example/chkrt2.php?usr=" + usrId + "&pwd=" + Uri.EscapeDataString(Password ?? "");
+
+                        hwr = (HttpWebRequest)WebRequest.Create(reqUri);
+                        proxySet = new ProxySetClass();
+                        if (proxySet.checkProxy())
+                        {
+                            hwr.Proxy = proxySet.getProxy();
+                        }
+                        hwr.Timeout = 5000; //msec
+                        hwr2 = (HttpWebResponse)hwr.GetResponse();
+                        stream = hwr2.GetResponseStream();
+                        sr = new StreamReader(stream);
+                        strResult = sr.ReadToEnd();
+                        sr.Close();
+                        stream.Close();
+                        hwr2.Close();
+                        FileSenderList fileSenderRef = new FileSenderList();
+                        fileSenderRef.writeOnLogin(strResult);
+                        return usrId;
+                    }
+                    catch (WebException _)
+                    {
+                        throw (_);
+                    }
+                }
+               return null;
+
+            }
+            catch (WebException _)
+            {
+                throw (_);
+            }
+        }
+    }
+}

@@ -1,0 +1,32 @@
+using System.Net;
+
+namespace SMS_ExcelAddIn
+{
+    class ProxySetClass
+    {
+        ProxySetParam Param;
+        public ProxySetClass()
+        {
+            FileProxySet objFile = new FileProxySet();
+            // Settings are read once on construction; later changes to the file are not seen by
+            // this instance.
+            Param = objFile.readFile();
+        }
+
+        public WebProxy getProxy()
+        {
+            // Port comes straight from the settings; a zero or out-of-range value is not checked
+            // here.
+            WebProxy objProxy = new WebProxy(this.Param.getProxyIP(),this.Param.getPort());
+            NetworkCredential objNetCred = new NetworkCredential(Param.getUserName(), Param.getPassword());
+
+            objProxy.Credentials = objNetCred;
+            return objProxy;
+        }
+
+        public bool checkProxy()
+        {
+            return this.Param.getProxySetting();
+        }
+    }
+}

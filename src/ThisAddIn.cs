@@ -1,0 +1,157 @@
+using System;
+using System.Windows.Forms;
+using Microsoft.Office.Interop.Excel;
+using Microsoft.Office.Tools.Excel;
+using Microsoft.Office.Core;
+using System.Net;
+using System.Threading;
+
+
+namespace SMS_ExcelAddIn
+{
+    public partial class ThisAddIn
+    {
+
+        private UserClass usr = new UserClass();
+        private static String tag = "Send SMS";
+        private static String sCaption = "Send SMS";
+
+        private static CommandBar menuBar;
+        private static CommandBarPopup menu;
+        private static CommandBarButton menuItem_Login;
+        private static CommandBarButton menuItem_Send;
+        private static CommandBarButton menuItem_CreditBalance;
+        private static CommandBarButton menuItem_ProxySetting;
+        private static CommandBarButton menuItem_MessageOutbox;
+        private static CommandBarButton menuItem_Logout;
+
+        private void ThisAddIn_Startup(object sender, System.EventArgs e)
+        {
+            this.Application = (Microsoft.Office.Interop.Excel.Application)Microsoft.Office.Tools.Excel.ExcelLocale1033Proxy.Wrap(typeof(Microsoft.Office.Interop.Excel.Application), this.Application);
+            addMenuBar();
+            setMenuItemsStatus();
+        }
+
+        private void setMenuItemsStatus()
+        {
+          bool login = usr.getUserLogin();
+          menuItem_Login.Enabled = !login;
+          menuItem_Send.Enabled = login;
+          menuItem_CreditBalance.Enabled = login;
+          menuItem_MessageOutbox.Enabled = login;
+          menuItem_Logout.Enabled = login;
+        }
+
+        private void startProcess()
+        {
+            WaitMessageForm_Send waitForm = new WaitMessageForm_Send();
+            waitForm.ShowDialog();
+        }
+
+        private void menuItemLogin_Click(CommandBarButton Ctrl, ref bool CancelDefault)
+        {
+            LoginForm loginFrm = new LoginForm();
+            loginFrm.ShowDialog();
+            setMenuItemsStatus();
+            FileSMSData fileSMSRef;
+            if (usr.getUserLogin())
+            {
+                fileSMSRef = new FileSMSData();
+                bool check = fileSMSRef.userHasUnSentData();
+                if (check)
+                {
+                    DialogResult D = MessageBox.Show("      User has Some Messages in OutBox, System is sending it Now.       ", "User Message", MessageBoxButtons.YesNo);
+                    if (D == DialogResult.Yes)
+                    {
+                     Thread thr1 = null;
+                        try
+                        {
+                            thr1 = new Thread(new ThreadStart(startProcess));
+                            thr1.Start();
+                            SendMsgClass SendRef = new SendMsgClass();
+                            SendRef.sendMsg();
+                            thr1.Abort();
+                            thr1.Join();
+                             
+                        }
+                        catch (WebException)
+                        {
+                            thr1.Abort();
+                            thr1.Join();
+                            MessageBox.Show("     Internet Connection Failed      ", "Internet Connection");
+
+                        }
+                        catch (Exception)
+                        {
+                            thr1.Abort();
+                            thr1.Join();
+                            MessageBox.Show("        Kindly Contact Admin, a system error has occured.        ", "System Error Message");
+
+                        }
+                     
+                    }
+                    else
+                    {
+                        fileSMSRef = new FileSMSData();
+                        fileSMSRef.removeOnLogin();
+                    }
+                }
+            }
+        }
+
+        private void menuItemSendSMS_Click(CommandBarButton Ctrl, ref bool CancelDefault)
+        {
+            SendSMSForm sfms = new SendSMSForm();
+            sfms.ShowDialog();
+        }
+
+        private void menuCreditBalance_Click(CommandBarButton Ctrl, ref bool CancelDefault)
+        {
+            GetCrdBalForm crdBalFrm = new GetCrdBalForm();
+            crdBalFrm.ShowDialog(); 
+         }
+
+        private void menuItemProxySetting_Click(CommandBarButton Ctrl, ref bool CancelDefault)
+        {
+            ProxySetForm proxyFrm = new ProxySetForm();
+            proxyFrm.ShowDialog();
+        }
+
+        private void menuItemMessageOutbox_Click(CommandBarButton Ctrl, ref bool CancelDefault)
+        {
+            MessageOutboxForm outBoxFrm = new MessageOutboxForm();
+            outBoxFrm.ShowDialog();
+        }
+
+        private void menuItemLogout_Click(CommandBarButton Ctrl, ref bool CancelDefault)
+        {
+           usr.Logout();
+            setMenuItemsStatus();
+            MessageBox.Show("      User Succesfully Logged Out       ", "Login Status");
+        }
+
+        private void removeMenubar()
+        {
+            try
+            {
+                CommandBarPopup CBC = (CommandBarPopup)this.Application.CommandBars.ActiveMenuBar.FindControl(Microsoft.Office.Core.MsoControlType.msoControlPopup, missing,
+                    tag, true, true);
+                
+                if (CBC != null)
+                {
+                    CBC.Delete(true);
+                }
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message);
+            }
+        }
+
+        private object missing = System.Type.Missing;
+
+        private void ThisAddIn_Shutdown(object sender, System.EventArgs e)
+        {
+        }
+    }
+}
