@@ -32,20 +32,7 @@ namespace SMS_ExcelAddIn
                 UserClass usr = new UserClass();
 
                 string reqUriRT = "http://api.msg-provider.example/chkrt.php?usr=" + Uri.EscapeDataString(Username ?? "") + "&pwd=" + Uri.EscapeDataString(Password ?? "");
-                HttpWebRequest hwr = (HttpWebRequest)WebRequest.Create(reqUriRT);
-                ProxySetClass proxySet = new ProxySetClass();
-                if (proxySet.checkProxy())
-                {
-                    hwr.Proxy = proxySet.getProxy();
-                }
-                hwr.Timeout = 5000; //msec
-                HttpWebResponse hwr2 = (HttpWebResponse)hwr.GetResponse();
-                Stream stream = hwr2.GetResponseStream();
-                StreamReader sr = new StreamReader(stream);
-                string strResult = sr.ReadToEnd();
-                sr.Close();
-                stream.Close();
-                hwr2.Close();
+                string strResult = new ProxySetClass().getResponse(reqUriRT);
 
                 if (strResult.Substring(0, 1) != "r")
                 {
@@ -56,20 +43,7 @@ namespace SMS_ExcelAddIn
                     {
                       string reqUri = "http://api.msg-provider.example/chkrt2.php?usr=" + usrId + "&pwd=" + Uri.EscapeDataString(Password ?? "");
 
-                        hwr = (HttpWebRequest)WebRequest.Create(reqUri);
-                        proxySet = new ProxySetClass();
-                        if (proxySet.checkProxy())
-                        {
-                            hwr.Proxy = proxySet.getProxy();
-                        }
-                        hwr.Timeout = 5000; //msec
-                        hwr2 = (HttpWebResponse)hwr.GetResponse();
-                        stream = hwr2.GetResponseStream();
-                        sr = new StreamReader(stream);
-                        strResult = sr.ReadToEnd();
-                        sr.Close();
-                        stream.Close();
-                        hwr2.Close();
+                        strResult = new ProxySetClass().getResponse(reqUri);
                         FileSenderList fileSenderRef = new FileSenderList();
                         fileSenderRef.writeOnLogin(strResult);
                         return usrId;

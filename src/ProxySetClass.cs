@@ -1,3 +1,4 @@
+using System.IO;
 using System.Net;
 
 namespace SMS_ExcelAddIn
@@ -27,6 +28,25 @@ namespace SMS_ExcelAddIn
         public bool checkProxy()
         {
             return this.Param.getProxySetting();
+        }
+
+        /// <summary>
+        /// Asks the provider for the URL, through the proxy when one is set, and returns its answer.
+        /// </summary>
+        public string getResponse(string reqUri)
+        {
+            HttpWebRequest hwr = (HttpWebRequest)WebRequest.Create(reqUri);
+            if (checkProxy())
+            {
+                hwr.Proxy = getProxy();
+            }
+            hwr.Timeout = 5000; //msec
+            HttpWebResponse hwr2 = (HttpWebResponse)hwr.GetResponse();
+            StreamReader sr = new StreamReader(hwr2.GetResponseStream());
+            string strResult = sr.ReadToEnd();
+            sr.Close();
+            hwr2.Close();
+            return strResult;
         }
     }
 }

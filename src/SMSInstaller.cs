@@ -63,12 +63,13 @@ namespace SMS_ExcelAddIn
                     throw new ApplicationException("Could not find Machine Policy level. Code Access Security is not configured for this application.");
                 }
                 System.Security.PermissionSet permSet = new NamedPermissionSet("FullTrust");
-                string path = Context.Parameters["assemblypath"];
+                // Mono's installutil gives the installer no Context; the assembly it installs is this one.
+                string path = Context != null ? Context.Parameters["assemblypath"] : GetType().Assembly.Location;
                 // Cuts the file name off the assembly path, leaving its folder.
-                string group = path.Substring(0, path.LastIndexOf("\\"));
-                if (!group.EndsWith("\\"))
+                string group = path.Substring(0, path.LastIndexOf(Path.DirectorySeparatorChar));
+                if (!group.EndsWith(Path.DirectorySeparatorChar.ToString()))
                 {
-                    group += "\\";
+                    group += Path.DirectorySeparatorChar;
                 }
 
                 group = group ?? "";

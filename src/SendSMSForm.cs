@@ -623,7 +623,7 @@ namespace SMS_ExcelAddIn
                             // UTC+2 gives 08:00 UTC. The offset is taken now, not at the picked
                             // date.
                             TimeSpan timeSpan = thisDate1.Subtract(new DateTime(1970, 1, 1));
-                            TimeSpan timeSpanLocalOffset = DateTime.Now.Subtract(DateTime.UtcNow);
+                            TimeSpan timeSpanLocalOffset = TimeZoneInfo.Local.GetUtcOffset(DateTime.Now);
                             seconds = (timeSpan - timeSpanLocalOffset).TotalSeconds;
                         }
                         #endregion
@@ -634,9 +634,9 @@ namespace SMS_ExcelAddIn
                         objSendMessage.saveMsg();
                         SendMsgClass obj = new SendMsgClass();
                         obj.sendMsg();
-                        // Aborting the wait thread ends its dialog; Join waits until that thread
+                        // Ending the wait closes its dialog; Join waits until that thread
                         // has finished before this form closes.
-                        backgrndThread.Abort();
+                        WaitMessageForm_Send.endWait();
                         backgrndThread.Join();
                         this.Close();
                         this.Dispose();
@@ -660,14 +660,14 @@ namespace SMS_ExcelAddIn
                 {                   
                     // backgrndThread is set before any call that can throw inside this branch, but
                     // if an exception comes from the empty-field branches it is still null here.
-                    backgrndThread.Abort();
+                    WaitMessageForm_Send.endWait();
                     backgrndThread.Join();
                     MessageBox.Show(we.Message, "Internet Connection failed");
                     MessageBox.Show("     Internet Connection Failed      ", "Internet Connection");
                 }
                 catch (Exception ex)
                 {
-                    backgrndThread.Abort();
+                    WaitMessageForm_Send.endWait();
                     backgrndThread.Join();
                     MessageBox.Show(ex.Message, "General error");
                     MessageBox.Show("        Kindly Contact Admin, a system error has occured.        ", "System Error Message");
@@ -681,7 +681,7 @@ namespace SMS_ExcelAddIn
         void startProcess()
         {
             // ShowDialog runs its own message loop on this worker thread, which keeps the dialog
-            // alive until the thread is aborted.
+            // alive until endWait is called.
             WaitMessageForm_Send Form = new WaitMessageForm_Send();
             Form.ShowDialog();
         }

@@ -172,4 +172,19 @@ namespace SMS_ExcelAddIn
 
         #endregion
     }
+
+    internal sealed partial class Globals
+    {
+        private Globals()
+        {
+        }
+
+        private static ThisAddIn _ThisAddIn;
+
+        internal static ThisAddIn ThisAddIn
+        {
+            get { return _ThisAddIn; }
+            set { _ThisAddIn = value; }
+        }
+    }
 }

@@ -28,8 +28,36 @@ namespace SMS_ExcelAddIn
         private void ThisAddIn_Startup(object sender, System.EventArgs e)
         {
             this.Application = (Microsoft.Office.Interop.Excel.Application)Microsoft.Office.Tools.Excel.ExcelLocale1033Proxy.Wrap(typeof(Microsoft.Office.Interop.Excel.Application), this.Application);
+            // The add-in keeps its files in this folder, which the installer removes.
+            System.IO.Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "\\SMSExcel");
             addMenuBar();
             setMenuItemsStatus();
+        }
+
+        /// <summary>
+        /// Adds the Send SMS menu to the active menu bar, in place of one left from before.
+        /// </summary>
+        private void addMenuBar()
+        {
+            removeMenubar();
+            menuBar = this.Application.CommandBars.ActiveMenuBar;
+            menu = (CommandBarPopup)menuBar.Controls.Add(MsoControlType.msoControlPopup, missing, missing, missing, true);
+            menu.Caption = sCaption;
+            menu.Tag = tag;
+            menuItem_Login = addMenuItem("Login", menuItemLogin_Click);
+            menuItem_Send = addMenuItem("Send SMS", menuItemSendSMS_Click);
+            menuItem_CreditBalance = addMenuItem("Credit Balance", menuCreditBalance_Click);
+            menuItem_ProxySetting = addMenuItem("Proxy Setting", menuItemProxySetting_Click);
+            menuItem_MessageOutbox = addMenuItem("Message Outbox", menuItemMessageOutbox_Click);
+            menuItem_Logout = addMenuItem("Logout", menuItemLogout_Click);
+        }
+
+        private CommandBarButton addMenuItem(string caption, _CommandBarButtonEvents_ClickEventHandler handler)
+        {
+            CommandBarButton item = (CommandBarButton)menu.Controls.Add(MsoControlType.msoControlButton, missing, missing, missing, true);
+            item.Caption = caption;
+            item.Click += handler;
+            return item;
         }
 
         private void setMenuItemsStatus()
@@ -70,20 +98,20 @@ namespace SMS_ExcelAddIn
                             thr1.Start();
                             SendMsgClass SendRef = new SendMsgClass();
                             SendRef.sendMsg();
-                            thr1.Abort();
+                            WaitMessageForm_Send.endWait();
                             thr1.Join();
                              
                         }
                         catch (WebException)
                         {
-                            thr1.Abort();
+                            WaitMessageForm_Send.endWait();
                             thr1.Join();
                             MessageBox.Show("     Internet Connection Failed      ", "Internet Connection");
 
                         }
                         catch (Exception)
                         {
-                            thr1.Abort();
+                            WaitMessageForm_Send.endWait();
                             thr1.Join();
                             MessageBox.Show("        Kindly Contact Admin, a system error has occured.        ", "System Error Message");
 

@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Threading;
 using System.Windows.Forms;
 
 namespace SMS_ExcelAddIn
@@ -9,10 +10,29 @@ namespace SMS_ExcelAddIn
         private System.ComponentModel.IContainer components;
         private Label lblMsg;
         private ProgressBar prgBar;
+        private System.Windows.Forms.Timer tmrEnd;
+        private static readonly AutoResetEvent EndRequested = new AutoResetEvent(false);
 
         public WaitMessageForm_Send()
         {
             this.InitializeComponent();
+        }
+
+        /// <summary>
+        /// Closes the dialog from its own thread, which then ends. Aborting that thread instead
+        /// leaves Mono's message loop stopped for every window.
+        /// </summary>
+        public static void endWait()
+        {
+            EndRequested.Set();
+        }
+
+        private void tmrEnd_Tick(object sender, EventArgs e)
+        {
+            if (EndRequested.WaitOne(0))
+            {
+                this.Close();
+            }
         }
 
         private void WaitMessageForm_Send_Load(object sender, EventArgs e)
@@ -24,6 +44,7 @@ namespace SMS_ExcelAddIn
             this.prgBar.MarqueeAnimationSpeed = 85;
             // Marquee style shows endless motion because sending gives no progress count.
             this.prgBar.Style = ProgressBarStyle.Marquee;
+            this.tmrEnd.Start();
         }
 
         protected override void Dispose(bool disposing)
@@ -39,7 +60,14 @@ namespace SMS_ExcelAddIn
         {
             this.lblMsg = new Label();
             this.prgBar = new ProgressBar();
+            this.components = new System.ComponentModel.Container();
+            this.tmrEnd = new System.Windows.Forms.Timer(this.components);
             this.SuspendLayout();
+            // 
+            // tmrEnd
+            // 
+            this.tmrEnd.Interval = 100;
+            this.tmrEnd.Tick += new System.EventHandler(this.tmrEnd_Tick);
             // 
             // lblMsg
             // 
