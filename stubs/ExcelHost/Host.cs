@@ -64,7 +64,9 @@ namespace ExcelHost
                 foreach (CommandBarButton button in popup.Controls.OfType<CommandBarButton>())
                 {
                     ToolStripMenuItem item = new ToolStripMenuItem(button.Caption);
-                    item.Click += delegate { button.Execute(); };
+                    // A modal form that ends by hiding leaves its owner disabled under Mono; by the
+                    // time the click is handled every form that it opened has ended.
+                    item.Click += delegate { button.Execute(); window.Enabled = true; };
                     menu.DropDownItems.Add(item);
                     menu.DropDownOpening += delegate { item.Enabled = button.Enabled; };
                 }
