@@ -70,7 +70,7 @@ namespace Provider
                     while (!string.IsNullOrEmpty(reader.ReadLine())) { }
                     string body = Answer(target);
                     byte[] content = Encoding.UTF8.GetBytes(body ?? "");
-                    byte[] head = Encoding.ASCII.GetBytes((body == null ? "HTTP/1.1 404 Not Found" : "HTTP/1.1 200 OK")
+                    byte[] head = Encoding.ASCII.GetBytes((body == null ? "HTTP/1.0 404 Not Found" : "HTTP/1.0 200 OK")
                         + "\r\nContent-Type: text/plain; charset=utf-8\r\nContent-Length: " + content.Length + "\r\nConnection: close\r\n\r\n");
                     stream.Write(head, 0, head.Length);
                     stream.Write(content, 0, content.Length);
