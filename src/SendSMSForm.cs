@@ -545,11 +545,11 @@ namespace SMS_ExcelAddIn
             #region Validation of Start and End Box
             bool Error = false;
             bool Success;
-            double StartResult; double EndResult;
+            int StartResult; int EndResult;
 
-            // Rows are parsed as double here but converted with Convert.ToInt32 later, so text
-            // like "2.5" passes this check and then throws at conversion.
-            Success = double.TryParse(this.txtst.Text.Trim(), out StartResult);
+            // Rows are parsed as whole numbers, as Convert.ToInt32 reads them later, so text like
+            // "2.5" is refused here.
+            Success = int.TryParse(this.txtst.Text.Trim(), out StartResult);
             if (!Success)
             {
                 MessageBox.Show("        Enter Valid Number in Start Box        ", "Error Message");
@@ -567,7 +567,7 @@ namespace SMS_ExcelAddIn
                 }
             }
 
-            Success = double.TryParse(this.txtend.Text.Trim(), out EndResult);
+            Success = int.TryParse(this.txtend.Text.Trim(), out EndResult);
             if (!Success)
             {
                 MessageBox.Show("        Enter Valid Number in End Box        ", "Error Message");
@@ -619,11 +619,10 @@ namespace SMS_ExcelAddIn
                             DateTime thisDate1 = new DateTime(DatePicker.Value.Year, DatePicker.Value.Month, DatePicker.Value.Day,
                             Convert.ToInt32(lstHrs.SelectedItem), Convert.ToInt32(lstMins.SelectedItem), 0);
                             // The picked local time is turned into seconds since 1970-01-01 UTC by
-                            // subtracting the current local offset; for example 10:00 local at
-                            // UTC+2 gives 08:00 UTC. The offset is taken now, not at the picked
-                            // date.
+                            // subtracting the local offset at the picked date; for example 10:00
+                            // local at UTC+2 gives 08:00 UTC.
                             TimeSpan timeSpan = thisDate1.Subtract(new DateTime(1970, 1, 1));
-                            TimeSpan timeSpanLocalOffset = TimeZoneInfo.Local.GetUtcOffset(DateTime.Now);
+                            TimeSpan timeSpanLocalOffset = TimeZoneInfo.Local.GetUtcOffset(thisDate1);
                             seconds = (timeSpan - timeSpanLocalOffset).TotalSeconds;
                         }
                         #endregion
@@ -664,6 +663,8 @@ namespace SMS_ExcelAddIn
                     backgrndThread.Join();
                     MessageBox.Show(we.Message, "Internet Connection failed");
                     MessageBox.Show("     Internet Connection Failed      ", "Internet Connection");
+                    this.Close();
+                    this.Dispose();
                 }
                 catch (Exception ex)
                 {
@@ -671,6 +672,8 @@ namespace SMS_ExcelAddIn
                     backgrndThread.Join();
                     MessageBox.Show(ex.Message, "General error");
                     MessageBox.Show("        Kindly Contact Admin, a system error has occured.        ", "System Error Message");
+                    this.Close();
+                    this.Dispose();
                 }
             }
         }
@@ -728,9 +731,9 @@ namespace SMS_ExcelAddIn
             #region Validation of Start and End Box
             bool Error = false;
             bool Success;
-            double StartResult; double EndResult;
+            int StartResult; int EndResult;
 
-            Success = double.TryParse(this.txtst.Text.Trim(), out StartResult);
+            Success = int.TryParse(this.txtst.Text.Trim(), out StartResult);
             if (!Success)
             {
                 MessageBox.Show("        Enter Valid Number in Start Box        ", "Error Message");
@@ -746,7 +749,7 @@ namespace SMS_ExcelAddIn
                 }
             }
 
-            Success = double.TryParse(this.txtend.Text.Trim(), out EndResult);
+            Success = int.TryParse(this.txtend.Text.Trim(), out EndResult);
             if (!Success)
             {
                 MessageBox.Show("        Enter Valid Number in End Box        ", "Error Message");
@@ -780,6 +783,7 @@ namespace SMS_ExcelAddIn
                 // sender or the time.
                 Form.PrvFormData(this.Msg.Text, Convert.ToInt32(this.txtst.Text), Convert.ToInt32(this.txtend.Text), this.comboBox.SelectedItem.ToString());
                 Form.ShowDialog();
+                Form.Dispose();
             }
         }
 

@@ -93,6 +93,7 @@ namespace SMS_ExcelAddIn.Tests
         public static List<string> Run(Action call, Action<Form> answer = null, DialogResult reply = DialogResult.OK)
         {
             List<string> messages = new List<string>();
+            Exception failed = null;
             HashSet<Form> seen = new HashSet<Form>();
             Timer timer = new Timer { Interval = 50 };
             timer.Tick += delegate
@@ -111,8 +112,20 @@ namespace SMS_ExcelAddIn.Tests
                     }
                     else
                     {
-                        // Posted, so that the timer goes on answering what this answer opens.
-                        form.BeginInvoke(answer, form);
+                        // Posted, so that the timer goes on answering what this answer opens. A
+                        // posted call's exception is not shown, so it closes the window and is kept.
+                        form.BeginInvoke((Action)delegate
+                        {
+                            try
+                            {
+                                answer(form);
+                            }
+                            catch (Exception e)
+                            {
+                                failed = e;
+                                form.Close();
+                            }
+                        });
                     }
                 }
             };
@@ -125,6 +138,7 @@ namespace SMS_ExcelAddIn.Tests
             {
                 timer.Dispose();
             }
+            Assert.Null(failed);
             return messages;
         }
 

@@ -49,18 +49,18 @@ namespace SMS_ExcelAddIn.Tests
             Assert.Equal(new[] { "End Row cannot be Less than Start Row" }, messages);
             var sent = Regex.Matches(printed, "sent from ACME to (.*) at (.*): (.*)").Cast<Match>().ToArray();
             Assert.Equal(Rows, sent.Select(m => m.Groups[1].Value + ": " + m.Groups[3].Value.TrimEnd()));
-            long time = later ? new DateTimeOffset(picked, TimeZoneInfo.Local.GetUtcOffset(DateTime.Now)).ToUnixTimeSeconds() : 0;
+            long time = later ? new DateTimeOffset(picked, TimeZoneInfo.Local.GetUtcOffset(picked)).ToUnixTimeSeconds() : 0;
             Assert.All(sent, m => Assert.Equal(time.ToString(), m.Groups[2].Value));
             Assert.Empty(Outbox());
         }
 
         [Fact]
-        public void PreviewShowsEachRowsNumberAndFilledMessage()
+        public void PreviewRefusesAFractionalRowAndShowsEachRowsNumberAndFilledMessage()
         {
             Reset();
             new LoginClass().validateLogin("demo", "demo123");
             string[] shown = null;
-            Run(() => Menu("Send SMS").Execute(), form =>
+            var messages = Run(() => Menu("Send SMS").Execute(), form =>
             {
                 if (form is PrvForm)
                 {
@@ -68,10 +68,13 @@ namespace SMS_ExcelAddIn.Tests
                     form.Close();
                     return;
                 }
+                Fill(form, "2.5", "4");
+                Click(form, "btnPriview");
                 Fill(form, "2", "4");
                 Click(form, "btnPriview");
                 Click(form, "btncancel");
             });
+            Assert.Equal(new[] { "Enter Valid Number in Start Box" }, messages);
             Assert.Equal(Rows, shown);
         }
 
