@@ -8,7 +8,7 @@ namespace SMS_ExcelAddIn
     {
         public Boolean validateLogin(string Username, string Password)
         {  
-          String userId = CkeckUser(Username, Password);
+          String userId = CheckUser(Username, Password);
           if(userId != null){
               UserClass user = new UserClass();
               user.setUserId(userId);
@@ -25,12 +25,10 @@ namespace SMS_ExcelAddIn
            }
         }
       
-        private string CkeckUser(string Username, string Password)
+        private string CheckUser(string Username, string Password)
         {
             try
             {
-                UserClass usr = new UserClass();
-
                 string reqUriRT = "http://api.msg-provider.example/chkrt.php?usr=" + Uri.EscapeDataString(Username ?? "") + "&pwd=" + Uri.EscapeDataString(Password ?? "");
                 string strResult = new ProxySetClass().getResponse(reqUriRT);
 
@@ -48,17 +46,17 @@ namespace SMS_ExcelAddIn
                         fileSenderRef.writeOnLogin(strResult);
                         return usrId;
                     }
-                    catch (WebException _)
+                    catch (WebException we)
                     {
-                        throw (_);
+                        throw we;
                     }
                 }
                return null;
 
             }
-            catch (WebException _)
+            catch (WebException we)
             {
-                throw (_);
+                throw we;
             }
         }
     }
