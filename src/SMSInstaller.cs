@@ -42,23 +42,21 @@ namespace SMS_ExcelAddIn
             base.Install(stateSaver);
             try
             {
-                PolicyLevel enterprisePolicy = null;
+                PolicyLevel machinePolicy = null;
 
                 IEnumerator levelenum = SecurityManager.PolicyHierarchy();
                 while (levelenum.MoveNext())
                 {
                     PolicyLevel pl = (PolicyLevel)levelenum.Current;
 
-                    // The search is for the level labelled Machine, even though the variable name
-                    // says enterprise.
                     if (pl.Label == "Machine")
                     {
-                        enterprisePolicy = pl;
+                        machinePolicy = pl;
                         break;
                     }
                 }
 
-                if (enterprisePolicy == null)
+                if (machinePolicy == null)
                 {
                     throw new ApplicationException("Could not find Machine Policy level. Code Access Security is not configured for this application.");
                 }
@@ -72,7 +70,6 @@ namespace SMS_ExcelAddIn
                     group += Path.DirectorySeparatorChar;
                 }
 
-                group = group ?? "";
                 // The trailing "*" makes the URL condition match every file in the install folder
                 // and below it.
                 group += "*";
@@ -86,7 +83,7 @@ namespace SMS_ExcelAddIn
                 objcodeGroup.Description = "VSTO Permissions for Jalretix AS Plugins";
                 objcodeGroup.Name = "Jalretix AS";
 
-                enterprisePolicy.RootCodeGroup.AddChild(objcodeGroup);
+                machinePolicy.RootCodeGroup.AddChild(objcodeGroup);
 
                 // Without saving, the new group lives only in memory and is lost when setup ends.
                 SecurityManager.SavePolicy();
