@@ -42,7 +42,7 @@ namespace SMS_ExcelAddIn
         private Label lblTime;
         private ComboBox lstMins;
         private ComboBox lstHrs;
-        private Button btnPriview;
+        private Button btnPreview;
         private Label label2;
         /// <summary>
         /// Disposes the controls.
@@ -61,7 +61,7 @@ namespace SMS_ExcelAddIn
         {
             this.GenGroupBox = new GroupBox();
             this.label2 = new Label();
-            this.btnPriview = new Button();
+            this.btnPreview = new Button();
             this.lstMins = new ComboBox();
             this.lstHrs = new ComboBox();
             this.lblTime = new Label();
@@ -90,7 +90,7 @@ namespace SMS_ExcelAddIn
             // GenGroupBox
             // 
             this.GenGroupBox.Controls.Add(this.label2);
-            this.GenGroupBox.Controls.Add(this.btnPriview);
+            this.GenGroupBox.Controls.Add(this.btnPreview);
             this.GenGroupBox.Controls.Add(this.lstMins);
             this.GenGroupBox.Controls.Add(this.lstHrs);
             this.GenGroupBox.Controls.Add(this.lblTime);
@@ -129,15 +129,15 @@ namespace SMS_ExcelAddIn
             this.label2.TabIndex = 46;
             this.label2.Text = "        SMS Balance Deduct as per SMS Length.";
             // 
-            // btnPriview
+            // btnPreview
             // 
-            this.btnPriview.Location = new System.Drawing.Point(311, 474);
-            this.btnPriview.Name = "btnPriview";
-            this.btnPriview.Size = new System.Drawing.Size(75, 23);
-            this.btnPriview.TabIndex = 45;
-            this.btnPriview.Text = "Preview";
-            this.btnPriview.UseVisualStyleBackColor = true;
-            this.btnPriview.Click += new System.EventHandler(this.btnPriview_Click);
+            this.btnPreview.Location = new System.Drawing.Point(311, 474);
+            this.btnPreview.Name = "btnPreview";
+            this.btnPreview.Size = new System.Drawing.Size(75, 23);
+            this.btnPreview.TabIndex = 45;
+            this.btnPreview.Text = "Preview";
+            this.btnPreview.UseVisualStyleBackColor = true;
+            this.btnPreview.Click += new System.EventHandler(this.btnPreview_Click);
             // 
             // lstMins
             // 
@@ -524,9 +524,7 @@ namespace SMS_ExcelAddIn
         /// <param name="e">Ontext Change</param>
         private void Msg_TextChanged(object sender, EventArgs e)
         {
-            int cntr = 0;
-            int Length = this.Msg.Text.Length;
-            cntr = int.Parse(Length.ToString());
+            int cntr = this.Msg.Text.Length;
             // Text over 1065 characters is cut back to 1065; setting Text re-enters this handler,
             // which then finds 1065 and only updates the counter.
             if (cntr >= 1066)
@@ -616,13 +614,13 @@ namespace SMS_ExcelAddIn
                         // Send Now leaves seconds at 0; only Later produces a time value.
                         if (this.radiolater.Checked)
                         {
-                            DateTime thisDate1 = new DateTime(DatePicker.Value.Year, DatePicker.Value.Month, DatePicker.Value.Day,
+                            DateTime sendDate = new DateTime(DatePicker.Value.Year, DatePicker.Value.Month, DatePicker.Value.Day,
                             Convert.ToInt32(lstHrs.SelectedItem), Convert.ToInt32(lstMins.SelectedItem), 0);
                             // The picked local time is turned into seconds since 1970-01-01 UTC by
                             // subtracting the local offset at the picked date; for example 10:00
                             // local at UTC+2 gives 08:00 UTC.
-                            TimeSpan timeSpan = thisDate1.Subtract(new DateTime(1970, 1, 1));
-                            TimeSpan timeSpanLocalOffset = TimeZoneInfo.Local.GetUtcOffset(thisDate1);
+                            TimeSpan timeSpan = sendDate.Subtract(new DateTime(1970, 1, 1));
+                            TimeSpan timeSpanLocalOffset = TimeZoneInfo.Local.GetUtcOffset(sendDate);
                             seconds = (timeSpan - timeSpanLocalOffset).TotalSeconds;
                         }
                         #endregion
@@ -685,8 +683,8 @@ namespace SMS_ExcelAddIn
         {
             // ShowDialog runs its own message loop on this worker thread, which keeps the dialog
             // alive until endWait is called.
-            WaitMessageForm_Send Form = new WaitMessageForm_Send();
-            Form.ShowDialog();
+            WaitMessageForm_Send waitForm = new WaitMessageForm_Send();
+            waitForm.ShowDialog();
         }
 
         /// <summary>
@@ -726,7 +724,7 @@ namespace SMS_ExcelAddIn
         /// </summary>
         /// <param name="sender">Form ontriggering Prv button click event</param>
         /// <param name="e">Click Event</param>
-        private void btnPriview_Click(object sender, EventArgs e)
+        private void btnPreview_Click(object sender, EventArgs e)
         {
             #region Validation of Start and End Box
             bool Error = false;
@@ -778,12 +776,12 @@ namespace SMS_ExcelAddIn
 
             if (!Error)
             {
-                PrvForm Form = new PrvForm();
+                PrvForm prvForm = new PrvForm();
                 // Preview uses the same rows, text and mobile column as sending, but not the
                 // sender or the time.
-                Form.PrvFormData(this.Msg.Text, Convert.ToInt32(this.txtst.Text), Convert.ToInt32(this.txtend.Text), this.comboBox.SelectedItem.ToString());
-                Form.ShowDialog();
-                Form.Dispose();
+                prvForm.PrvFormData(this.Msg.Text, Convert.ToInt32(this.txtst.Text), Convert.ToInt32(this.txtend.Text), this.comboBox.SelectedItem.ToString());
+                prvForm.ShowDialog();
+                prvForm.Dispose();
             }
         }
 

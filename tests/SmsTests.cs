@@ -69,9 +69,9 @@ namespace SMS_ExcelAddIn.Tests
                     return;
                 }
                 Fill(form, "2.5", "4");
-                Click(form, "btnPriview");
+                Click(form, "btnPreview");
                 Fill(form, "2", "4");
-                Click(form, "btnPriview");
+                Click(form, "btnPreview");
                 Click(form, "btncancel");
             });
             Assert.Equal(new[] { "Enter Valid Number in Start Box" }, messages);
