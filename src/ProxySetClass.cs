@@ -35,17 +35,17 @@ namespace SMS_ExcelAddIn
         /// </summary>
         public string getResponse(string reqUri)
         {
-            HttpWebRequest hwr = (HttpWebRequest)WebRequest.Create(reqUri);
+            HttpWebRequest request = (HttpWebRequest)WebRequest.Create(reqUri);
             if (checkProxy())
             {
-                hwr.Proxy = getProxy();
+                request.Proxy = getProxy();
             }
-            hwr.Timeout = 5000; //msec
-            HttpWebResponse hwr2 = (HttpWebResponse)hwr.GetResponse();
-            StreamReader sr = new StreamReader(hwr2.GetResponseStream());
+            request.Timeout = 5000; //msec
+            HttpWebResponse response = (HttpWebResponse)request.GetResponse();
+            StreamReader sr = new StreamReader(response.GetResponseStream());
             string strResult = sr.ReadToEnd();
             sr.Close();
-            hwr2.Close();
+            response.Close();
             return strResult;
         }
     }

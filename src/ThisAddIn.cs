@@ -88,31 +88,31 @@ namespace SMS_ExcelAddIn
                 bool check = fileSMSRef.userHasUnSentData();
                 if (check)
                 {
-                    DialogResult D = MessageBox.Show("      User has Some Messages in OutBox, System is sending it Now.       ", "User Message", MessageBoxButtons.YesNo);
-                    if (D == DialogResult.Yes)
+                    DialogResult answer = MessageBox.Show("      User has Some Messages in OutBox, System is sending it Now.       ", "User Message", MessageBoxButtons.YesNo);
+                    if (answer == DialogResult.Yes)
                     {
-                     Thread thr1 = null;
+                     Thread waitThread = null;
                         try
                         {
-                            thr1 = new Thread(new ThreadStart(startProcess));
-                            thr1.Start();
+                            waitThread = new Thread(new ThreadStart(startProcess));
+                            waitThread.Start();
                             SendMsgClass SendRef = new SendMsgClass();
                             SendRef.sendMsg();
                             WaitMessageForm_Send.endWait();
-                            thr1.Join();
+                            waitThread.Join();
                              
                         }
                         catch (WebException)
                         {
                             WaitMessageForm_Send.endWait();
-                            thr1.Join();
+                            waitThread.Join();
                             MessageBox.Show("     Internet Connection Failed      ", "Internet Connection");
 
                         }
                         catch (Exception)
                         {
                             WaitMessageForm_Send.endWait();
-                            thr1.Join();
+                            waitThread.Join();
                             MessageBox.Show("        Kindly Contact Admin, a system error has occured.        ", "System Error Message");
 
                         }
@@ -120,7 +120,6 @@ namespace SMS_ExcelAddIn
                     }
                     else
                     {
-                        fileSMSRef = new FileSMSData();
                         fileSMSRef.removeOnLogin();
                     }
                 }
@@ -162,12 +161,12 @@ namespace SMS_ExcelAddIn
         {
             try
             {
-                CommandBarPopup CBC = (CommandBarPopup)this.Application.CommandBars.ActiveMenuBar.FindControl(Microsoft.Office.Core.MsoControlType.msoControlPopup, missing,
+                CommandBarPopup oldMenu = (CommandBarPopup)this.Application.CommandBars.ActiveMenuBar.FindControl(Microsoft.Office.Core.MsoControlType.msoControlPopup, missing,
                     tag, true, true);
                 
-                if (CBC != null)
+                if (oldMenu != null)
                 {
-                    CBC.Delete(true);
+                    oldMenu.Delete(true);
                 }
             }
             catch (Exception ex)
